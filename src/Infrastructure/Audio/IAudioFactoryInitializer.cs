@@ -1,0 +1,12 @@
+/*
+ * Single asynchronous step that loads audio configs.
+ */
+using Cysharp.Threading.Tasks;
+
+namespace Code.Infrastructure.Audio
+{
+    public interface IAudioFactoryInitializer
+    {
+        UniTask LoadConfigs();
+    }
+}

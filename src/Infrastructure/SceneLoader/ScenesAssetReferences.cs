@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Code.Infrastructure.SceneLoader
+{
+    [CreateAssetMenu(fileName = "ScenesAssetReferences", menuName = "Configs/ScenesAssetReferences")]
+    public class ScenesAssetReferences : ScriptableObject
+    {
+    }
+}
