@@ -40,7 +40,7 @@ namespace Code.Infrastructure.App
         public AppStateMachine StateMachine { get; set; }
     }
 
-    [StateMachine(typeof(AppStateMachineContext), typeof(AppStates))]
+    [Generators.StateMachine(typeof(AppStateMachineContext), typeof(AppStates))]
     public class AppStateMachine : AbstractStateMachine<AppStates, AppStateMachineContext>
     {
         public AppStateMachine(AppStateMachineContext context) : base(context)

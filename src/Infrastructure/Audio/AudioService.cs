@@ -187,7 +187,7 @@ namespace Code.Infrastructure.Audio
                 return;
             }
             
-            PlayRepeatedly(groupPartition, id, AudioGroupType.Music, position, sourceType, audioSource, cancellationTokenSource).Forget();
+            PlayRepeatedly(groupPartition, id, audioGroupType, position, sourceType, audioSource, cancellationTokenSource).Forget();
         }
         
         public async UniTaskVoid PlayRepeatedly(AudioPartition groupPartition,
@@ -237,7 +237,7 @@ namespace Code.Infrastructure.Audio
                 return;
             }
             
-            PlayRepeatedly(groupPartition, id, AudioGroupType.Music, parent, sourceType, audioSource, cancellationTokenSource).Forget();
+            PlayRepeatedly(groupPartition, id, audioGroupType, parent, sourceType, audioSource, cancellationTokenSource).Forget();
         }
         
         private AudioLODLevel GetLODLevelOnPosition(Vector3 position)
@@ -338,7 +338,7 @@ namespace Code.Infrastructure.Audio
 
             _volumeCancellationSources[groupType] = cts ?? new CancellationTokenSource();
 
-            await ApplyParameter(_audioMixerGroups[groupType].name, Mathf.Log10(value is 0 ? 0.001f : value) * 20, time, callback, cts);
+            await ApplyParameter(_audioMixerGroups[groupType].name, Mathf.Log10(value is 0 ? 0.001f : value) * 20, time, callback, _volumeCancellationSources[groupType]);
         }
     }
 }

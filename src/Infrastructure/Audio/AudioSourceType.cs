@@ -1,5 +1,5 @@
 /*
- * Audio source kinds: fully 3D, or without blending.
+ * Audio source kinds: fully 3D, without blending, blended, or following a transform.
  */
 namespace Code.Infrastructure.Audio
 {
@@ -7,5 +7,7 @@ namespace Code.Infrastructure.Audio
     {
         Full3D,
         NoBlend,
+        Blend,
+        Follow,
     }
 }

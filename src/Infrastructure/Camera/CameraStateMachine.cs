@@ -1,5 +1,3 @@
-using Code.Game.Gameplay.Minigame.GameCore.Signals;
-using Code.Game.Gameplay.Minigame.Score;
 using Code.Game.Gameplay.Player.Factory;
 using Code.Infrastructure.Camera.CameraStates;
 using Code.Infrastructure.Generators;

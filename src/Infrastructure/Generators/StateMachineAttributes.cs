@@ -21,7 +21,7 @@ namespace Code.Infrastructure.Generators
         public Type StateMachineContext;
         public bool ManualInherit;
 
-        public State(Type stateEnum, Type stateMachineContext, bool manualInherit = false)
+        public State(Type stateEnum, Type stateMachineContext, bool manualInherit = false, bool shouldInheritGenerateMethods = true)
         {
             StateEnum = stateEnum;
             StateMachineContext = stateMachineContext;
@@ -37,10 +37,10 @@ namespace Code.Infrastructure.Generators
         public bool OnlyLocator;
         public string MenuName;
 
-        public Config(string menuName, bool multiple = false, bool onlyLocator = false)
+        public Config(string path, bool multiple = false, bool onlyLocator = false)
         {
             Multiple = multiple;
-            MenuName = menuName;
+            MenuName = path;
             OnlyLocator = onlyLocator;
         }
     }

@@ -6,6 +6,7 @@ using Code.Infrastructure.Utils;
 using Cysharp.Threading.Tasks;
 using ObservableCollections;
 using Reflex.Core;
+using Reflex.Extensions;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
 using UnityEngine.ResourceManagement.AsyncOperations;
@@ -52,6 +53,7 @@ namespace Code.Infrastructure.SceneLoader
             _loadedScenes.Add(id,
                 Addressables.LoadSceneAsync(_sceneInfos[id].SceneAsset, LoadSceneMode.Additive));
             await _loadedScenes[id];
+            ScenesContainers.Add(id, _loadedScenes[id].Result.Scene.GetSceneContainer());
            
 
             if (extraInstall != null) ContainerScope.OnSceneContainerBuilding -= extraInstall;
@@ -71,6 +73,7 @@ namespace Code.Infrastructure.SceneLoader
         {
             await Addressables.UnloadSceneAsync(_loadedScenes[id]);
             _loadedScenes.Remove(id);
+            ScenesContainers.Remove(id);
         }
         
         

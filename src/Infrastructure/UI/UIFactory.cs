@@ -40,7 +40,7 @@ namespace Code.Infrastructure.UI
             Object.DontDestroyOnLoad(canvas.gameObject);
         }
 
-        public void SetCanvasCamera(Camera camera)
+        public void SetCanvasCamera(UnityEngine.Camera camera)
         {
             Canvas.worldCamera = camera;
             Canvas.planeDistance = 0.1f;

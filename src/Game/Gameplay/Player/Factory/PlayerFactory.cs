@@ -5,7 +5,6 @@
  * Addressables.
  */
 using System;
-using System.ComponentModel;
 using Code.Infrastructure.Generators;
 using Code.Infrastructure.Utils;
 using Cysharp.Threading.Tasks;

@@ -1,0 +1,73 @@
+/*
+ * Starts the game as the editor's Play does and feeds movement input, or runs the code generators.
+ * Arguments: steps `x,y:frames`, or `generate DIR`.
+ */
+using System;
+using System.Globalization;
+using System.IO;
+using Code.Game.Gameplay.Player;
+using Code.Infrastructure.Camera;
+using UnityCodeGen;
+using UnityEditor;
+using UnityEngine;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length == 2 && args[0] == "generate")
+                return Generate(args[1]);
+
+            PlayMode.Start();
+
+            if (!PlayMode.Play())
+            {
+                Console.WriteLine("Play did not reach the testing level");
+                return 1;
+            }
+
+            PrintState();
+
+            foreach (string step in args)
+            {
+                string[] parts = step.Split(':');
+                string[] axes = parts[0].Split(',');
+                PlayMode.Hold(new Vector2(Parse(axes[0]), Parse(axes[1])), int.Parse(parts[1], CultureInfo.InvariantCulture));
+                PrintState();
+            }
+
+            return 0;
+        }
+
+        private static float Parse(string value) => float.Parse(value, CultureInfo.InvariantCulture);
+
+        private static void PrintState()
+        {
+            Transform player = UnityEngine.Object.FindAnyObjectByType<PlayerMovementController>().transform;
+            CameraStateMachine camera = PlayMode.Container.Resolve<CameraStateMachine>();
+            Console.WriteLine($"frame {Time.frameCount} player {player.position} " +
+                              $"camera {camera.Camera.transform.position} state {camera.CurrentState}");
+        }
+
+        private static int Generate(string directory)
+        {
+            typeof(PlayerMovementController).Assembly.GetTypes();
+            GeneratorContext context = new GeneratorContext();
+
+            foreach (Type type in TypeCache.GetTypesWithAttribute<GeneratorAttribute>())
+                ((ICodeGenerator)Activator.CreateInstance(type)).Execute(context);
+
+            Directory.CreateDirectory(directory);
+
+            foreach (var file in context.Files)
+            {
+                File.WriteAllText(Path.Combine(directory, file.Key), file.Value);
+                Console.WriteLine($"wrote {Path.Combine(directory, file.Key)}");
+            }
+
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Single asynchronous step that loads the audio mixer.
+ */
+using Cysharp.Threading.Tasks;
+
+namespace Code.Infrastructure.Audio
+{
+    public interface IAudioServiceInitializer
+    {
+        UniTask LoadMixerAsset();
+    }
+}

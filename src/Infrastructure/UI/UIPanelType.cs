@@ -1,0 +1,9 @@
+/*
+ * UI panel kinds.
+ */
+namespace Code.Infrastructure.UI
+{
+    public enum UIPanelType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * Post-processing volume service.
+ */
+namespace Code.Infrastructure.Volume
+{
+    public class VolumeService : IVolumeService
+    {
+    }
+}

@@ -1,0 +1,15 @@
+/* Stand-in for Reflex.Injectors.GameObjectInjector (Reflex DI): fills [Inject] members of an object tree. */
+using Reflex.Core;
+using UnityEngine;
+
+namespace Reflex.Injectors
+{
+    public static class GameObjectInjector
+    {
+        public static void InjectRecursive(GameObject gameObject, Container container)
+        {
+            foreach (MonoBehaviour behaviour in gameObject.GetComponentsInChildren<MonoBehaviour>(true))
+                container.Inject(behaviour);
+        }
+    }
+}

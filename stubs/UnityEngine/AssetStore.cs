@@ -1,0 +1,303 @@
+/* Stand-in for the Unity editor's asset database: builds assets from JSON files under Assets/ (one file per asset,
+   address = path under Assets/ without .json), caches them and indexes their labels. */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+using UnityEngine.AddressableAssets;
+
+namespace UnityEngine
+{
+    public static class AssetStore
+    {
+        private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        private static readonly Dictionary<string, object> _cache = new Dictionary<string, object>();
+        private static readonly Dictionary<string, Type> _types = new Dictionary<string, Type>();
+        private static Dictionary<string, List<(string Address, string Type)>> _labels;
+        private static string _root;
+
+        public static string Root
+        {
+            get => _root ??= Find(Directory.GetCurrentDirectory()) ?? Find(AppContext.BaseDirectory)
+                ?? throw new DirectoryNotFoundException("No Assets/ folder above the current or the program's directory.");
+            set
+            {
+                _root = value;
+                Clear();
+            }
+        }
+
+        internal static object Load(string address)
+        {
+            if (_cache.TryGetValue(address, out object asset))
+            {
+                return asset;
+            }
+            string path = Path.Combine(Root, address + ".json");
+            if (!File.Exists(path))
+            {
+                return null;
+            }
+            using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
+            {
+                asset = BuildAsset(document.RootElement, null, Path.GetFileName(address), null);
+            }
+            _cache[address] = asset;
+            return asset;
+        }
+
+        internal static List<object> LoadLabel(string label, Type type) =>
+            Labels().TryGetValue(label, out var assets)
+                ? assets.Where(a => type.IsAssignableFrom(Resolve(a.Type))).Select(a => Load(a.Address)).ToList()
+                : new List<object>();
+
+        internal static List<string> LabelAddresses(string label) =>
+            Labels().TryGetValue(label, out var assets) ? assets.Select(a => a.Address).ToList() : new List<string>();
+
+        internal static bool HasLabel(string label) => Labels().ContainsKey(label);
+
+        internal static void Clear()
+        {
+            _cache.Clear();
+            _labels = null;
+        }
+
+        private static string Find(string directory)
+        {
+            for (DirectoryInfo d = new DirectoryInfo(directory); d != null; d = d.Parent)
+            {
+                string assets = Path.Combine(d.FullName, "Assets");
+                if (Directory.Exists(assets))
+                {
+                    return assets;
+                }
+            }
+            return null;
+        }
+
+        private static Dictionary<string, List<(string Address, string Type)>> Labels()
+        {
+            if (_labels != null)
+            {
+                return _labels;
+            }
+            _labels = new Dictionary<string, List<(string, string)>>();
+            IEnumerable<string> files = Directory.EnumerateFiles(Root, "*.json", SearchOption.AllDirectories)
+                .OrderBy(f => f, StringComparer.Ordinal);
+            foreach (string file in files)
+            {
+                using JsonDocument document = JsonDocument.Parse(File.ReadAllText(file));
+                JsonElement root = document.RootElement;
+                if (root.ValueKind != JsonValueKind.Object || !root.TryGetProperty("type", out JsonElement type)
+                    || !root.TryGetProperty("labels", out JsonElement labels))
+                {
+                    continue;
+                }
+                string address = Path.ChangeExtension(Path.GetRelativePath(Root, file), null).Replace('\\', '/');
+                foreach (JsonElement label in labels.EnumerateArray())
+                {
+                    if (!_labels.TryGetValue(label.GetString(), out var list))
+                    {
+                        _labels[label.GetString()] = list = new List<(string, string)>();
+                    }
+                    list.Add((address, type.GetString()));
+                }
+            }
+            return _labels;
+        }
+
+        private static Type Resolve(string name)
+        {
+            if (!_types.TryGetValue(name, out Type type))
+            {
+                type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
+                    ?? throw new TypeLoadException($"AssetStore: no type '{name}'.");
+                _types[name] = type;
+            }
+            return type;
+        }
+
+        private static Type TypeOf(JsonElement element, Type declared) =>
+            element.TryGetProperty("type", out JsonElement type) ? Resolve(type.GetString()) : declared;
+
+        // An engine object: a prefab, or an object made by its parameterless constructor and filled from "fields".
+        private static object BuildAsset(JsonElement element, Type declared, string name, List<Component> components)
+        {
+            Type type = TypeOf(element, declared);
+            if (type == typeof(GameObject))
+            {
+                List<(object, JsonElement)> pending = new List<(object, JsonElement)>();
+                List<Component> root = new List<Component>();
+                GameObject prefab = BuildGameObject(element, name, root, pending, true);
+                foreach ((object component, JsonElement fields) in pending)
+                {
+                    Fill(component, fields, root);
+                }
+                return prefab;
+            }
+            object asset = Activator.CreateInstance(type, true);
+            if (asset is Object engineObject && name != null)
+            {
+                engineObject.name = name;
+            }
+            if (element.TryGetProperty("fields", out JsonElement values))
+            {
+                Fill(asset, values, components);
+            }
+            return asset;
+        }
+
+        private static GameObject BuildGameObject(JsonElement element, string name, List<Component> root,
+            List<(object, JsonElement)> pending, bool isRoot)
+        {
+            GameObject gameObject = GameObject.CreateAsset(element.TryGetProperty("name", out JsonElement n) ? n.GetString() : name);
+            if (element.TryGetProperty("layer", out JsonElement layer))
+            {
+                gameObject.layer = layer.GetInt32();
+            }
+            if (element.TryGetProperty("components", out JsonElement components))
+            {
+                foreach (JsonElement entry in components.EnumerateArray())
+                {
+                    Type type = TypeOf(entry, null);
+                    Component component = type == typeof(Transform) ? gameObject.transform : gameObject.AddComponent(type);
+                    if (isRoot)
+                    {
+                        root.Add(component);
+                    }
+                    if (entry.TryGetProperty("fields", out JsonElement fields))
+                    {
+                        pending.Add((component, fields));
+                    }
+                }
+            }
+            if (element.TryGetProperty("children", out JsonElement children))
+            {
+                foreach (JsonElement child in children.EnumerateArray())
+                {
+                    BuildGameObject(child, null, root, pending, false).transform.SetParent(gameObject.transform);
+                }
+            }
+            return gameObject;
+        }
+
+        // Sets each JSON property on the field of that name (public or [SerializeField], inherited too) or, failing
+        // that, on a settable property of that name. "type" names the object's own type and is skipped.
+        private static void Fill(object target, JsonElement values, List<Component> components)
+        {
+            foreach (JsonProperty property in values.EnumerateObject())
+            {
+                if (property.Name == "type")
+                {
+                    continue;
+                }
+                FieldInfo field = FindField(target.GetType(), property.Name);
+                if (field != null)
+                {
+                    field.SetValue(target, Convert(property.Value, field.FieldType, components));
+                    continue;
+                }
+                PropertyInfo setter = target.GetType().GetProperty(property.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (setter?.SetMethod == null)
+                {
+                    throw new InvalidDataException($"AssetStore: {target.GetType().FullName} has no field '{property.Name}'.");
+                }
+                setter.SetValue(target, Convert(property.Value, setter.PropertyType, components));
+            }
+        }
+
+        private static FieldInfo FindField(Type type, string name)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, Members);
+                if (field != null && (field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
+                {
+                    return field;
+                }
+            }
+            return null;
+        }
+
+        private static object Convert(JsonElement value, Type type, List<Component> components)
+        {
+            if (value.ValueKind == JsonValueKind.Null)
+            {
+                return type.IsValueType ? Activator.CreateInstance(type) : null;
+            }
+            if (type == typeof(string))
+            {
+                return value.GetString();
+            }
+            if (type.IsEnum)
+            {
+                return value.ValueKind == JsonValueKind.Number
+                    ? Enum.ToObject(type, value.GetInt64())
+                    : Enum.Parse(type, value.GetString());
+            }
+            if (type == typeof(bool))
+            {
+                return value.GetBoolean();
+            }
+            if (type.IsPrimitive || type == typeof(decimal))
+            {
+                return System.Convert.ChangeType(value.GetDecimal(), type, CultureInfo.InvariantCulture);
+            }
+            if (typeof(AssetReference).IsAssignableFrom(type))
+            {
+                return Activator.CreateInstance(type, value.GetString());
+            }
+            if (type.IsArray)
+            {
+                Type itemType = type.GetElementType();
+                Array array = Array.CreateInstance(itemType, value.GetArrayLength());
+                int i = 0;
+                foreach (JsonElement item in value.EnumerateArray())
+                {
+                    array.SetValue(Convert(item, itemType, components), i++);
+                }
+                return array;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList list = (IList)Activator.CreateInstance(type);
+                foreach (JsonElement item in value.EnumerateArray())
+                {
+                    list.Add(Convert(item, type.GetGenericArguments()[0], components));
+                }
+                return list;
+            }
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                return EngineObject(value, type, components);
+            }
+            object result = Activator.CreateInstance(TypeOf(value, type), true);
+            Fill(result, value, components);
+            return result;
+        }
+
+        private static object EngineObject(JsonElement value, Type type, List<Component> components)
+        {
+            if (value.ValueKind == JsonValueKind.String)
+            {
+                return Load(value.GetString()) ?? throw new FileNotFoundException($"AssetStore: no asset '{value.GetString()}'.");
+            }
+            if (!value.TryGetProperty("component", out JsonElement index))
+            {
+                return BuildAsset(value, type, null, components);
+            }
+            Component component = components?[index.GetInt32()]
+                ?? throw new InvalidDataException("AssetStore: {\"component\": N} outside a prefab.");
+            if (type == typeof(GameObject))
+            {
+                return component.gameObject;
+            }
+            return type == typeof(Transform) ? component.transform : component;
+        }
+    }
+}

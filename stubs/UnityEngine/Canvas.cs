@@ -1,0 +1,18 @@
+/* Stand-in for UnityEngine.Canvas (engine UI root): render mode, sorting order, camera and plane distance. */
+namespace UnityEngine
+{
+    public enum RenderMode
+    {
+        ScreenSpaceOverlay = 0,
+        ScreenSpaceCamera = 1,
+        WorldSpace = 2
+    }
+
+    public class Canvas : Behaviour
+    {
+        public RenderMode renderMode { get; set; }
+        public int sortingOrder { get; set; }
+        public float planeDistance { get; set; } = 100f;
+        public Camera worldCamera { get; set; }
+    }
+}

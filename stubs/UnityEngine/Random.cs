@@ -1,0 +1,11 @@
+/* Stand-in for UnityEngine.Random (engine): random numbers. */
+namespace UnityEngine
+{
+    public static class Random
+    {
+        private static readonly System.Random s_random = new System.Random();
+
+        public static int Range(int minInclusive, int maxExclusive) =>
+            maxExclusive <= minInclusive ? minInclusive : s_random.Next(minInclusive, maxExclusive);
+    }
+}
