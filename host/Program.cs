@@ -3,6 +3,7 @@
  * Arguments: steps `x,y:frames`, or `generate DIR`.
  */
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using Code.Game.Gameplay.Player;
@@ -51,17 +52,22 @@ namespace Host
                               $"camera {camera.Camera.transform.position} state {camera.CurrentState}");
         }
 
-        private static int Generate(string directory)
+        public static IReadOnlyDictionary<string, string> RunGenerators()
         {
-            typeof(PlayerMovementController).Assembly.GetTypes();
+            _ = typeof(PlayerMovementController).Assembly; // the game's assembly is loaded, as in the editor
             GeneratorContext context = new GeneratorContext();
 
             foreach (Type type in TypeCache.GetTypesWithAttribute<GeneratorAttribute>())
                 ((ICodeGenerator)Activator.CreateInstance(type)).Execute(context);
 
+            return context.Files;
+        }
+
+        private static int Generate(string directory)
+        {
             Directory.CreateDirectory(directory);
 
-            foreach (var file in context.Files)
+            foreach (var file in RunGenerators())
             {
                 File.WriteAllText(Path.Combine(directory, file.Key), file.Value);
                 Console.WriteLine($"wrote {Path.Combine(directory, file.Key)}");

@@ -34,21 +34,7 @@ namespace UnityEngine.AddressableAssets
 
         public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Transform parent = null,
             bool instantiateInWorldSpace = false, bool trackHandle = true) =>
-            Run(() =>
-            {
-                GameObject prefab = (GameObject)LoadAddress(Address(key));
-                if (parent == null)
-                {
-                    return Object.Instantiate(prefab);
-                }
-                GameObject instance = Object.Instantiate(prefab, parent);
-                if (instantiateInWorldSpace)
-                {
-                    instance.transform.position = prefab.transform.position;
-                    instance.transform.rotation = prefab.transform.rotation;
-                }
-                return instance;
-            });
+            Run(() => Object.Instantiate((GameObject)LoadAddress(Address(key)), parent));
 
         public static AsyncOperationHandle<SceneInstance> LoadSceneAsync(object key, LoadSceneMode loadMode) =>
             Run(() => new SceneInstance(SceneManager.LoadScene(Address(key), loadMode)));

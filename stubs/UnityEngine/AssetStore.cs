@@ -19,18 +19,23 @@ namespace UnityEngine
         private static readonly Dictionary<string, object> _cache = new Dictionary<string, object>();
         private static readonly Dictionary<string, Type> _types = new Dictionary<string, Type>();
         private static Dictionary<string, List<(string Address, string Type)>> _labels;
-        private static string _root;
+        private static List<string> _roots;
 
+        // The game's Assets/ folder: the outermost one above the current directory, else above the program's.
         public static string Root
         {
-            get => _root ??= Find(Directory.GetCurrentDirectory()) ?? Find(AppContext.BaseDirectory)
-                ?? throw new DirectoryNotFoundException("No Assets/ folder above the current or the program's directory.");
+            get => Roots[^1];
             set
             {
-                _root = value;
+                _roots = new List<string> { value };
                 Clear();
             }
         }
+
+        // Every Assets/ folder found there, nearest first: a nearer one (the tests' own) adds its assets to the game's.
+        private static List<string> Roots => _roots ??= new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory }
+            .Select(Find).FirstOrDefault(found => found.Count > 0)
+            ?? throw new DirectoryNotFoundException("No Assets/ folder above the current or the program's directory.");
 
         internal static object Load(string address)
         {
@@ -38,8 +43,8 @@ namespace UnityEngine
             {
                 return asset;
             }
-            string path = Path.Combine(Root, address + ".json");
-            if (!File.Exists(path))
+            string path = Roots.Select(root => Path.Combine(root, address + ".json")).FirstOrDefault(File.Exists);
+            if (path == null)
             {
                 return null;
             }
@@ -67,17 +72,18 @@ namespace UnityEngine
             _labels = null;
         }
 
-        private static string Find(string directory)
+        private static List<string> Find(string directory)
         {
+            List<string> found = new List<string>();
             for (DirectoryInfo d = new DirectoryInfo(directory); d != null; d = d.Parent)
             {
                 string assets = Path.Combine(d.FullName, "Assets");
                 if (Directory.Exists(assets))
                 {
-                    return assets;
+                    found.Add(assets);
                 }
             }
-            return null;
+            return found;
         }
 
         private static Dictionary<string, List<(string Address, string Type)>> Labels()
@@ -87,9 +93,10 @@ namespace UnityEngine
                 return _labels;
             }
             _labels = new Dictionary<string, List<(string, string)>>();
-            IEnumerable<string> files = Directory.EnumerateFiles(Root, "*.json", SearchOption.AllDirectories)
-                .OrderBy(f => f, StringComparer.Ordinal);
-            foreach (string file in files)
+            IEnumerable<(string, string)> files = Roots.SelectMany(folder => Directory
+                .EnumerateFiles(folder, "*.json", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
+                .Select(file => (file, Path.ChangeExtension(Path.GetRelativePath(folder, file), null).Replace('\\', '/'))));
+            foreach ((string file, string address) in files)
             {
                 using JsonDocument document = JsonDocument.Parse(File.ReadAllText(file));
                 JsonElement root = document.RootElement;
@@ -98,7 +105,6 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                string address = Path.ChangeExtension(Path.GetRelativePath(Root, file), null).Replace('\\', '/');
                 foreach (JsonElement label in labels.EnumerateArray())
                 {
                     if (!_labels.TryGetValue(label.GetString(), out var list))

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public class Behaviour : Component
     {
-        private static readonly Dictionary<(Type, string), MethodInfo> s_messages = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
         internal bool Awoken;
         internal bool Started;
 
@@ -38,7 +38,7 @@ namespace UnityEngine
 
         private static MethodInfo FindMessage(Type type, string message, int parameterCount)
         {
-            if (s_messages.TryGetValue((type, message), out var cached))
+            if (_messages.TryGetValue((type, message), out var cached))
             {
                 return cached;
             }
@@ -48,7 +48,7 @@ namespace UnityEngine
             {
                 found = Array.Find(t.GetMethods(flags), m => m.Name == message && m.GetParameters().Length == parameterCount);
             }
-            return s_messages[(type, message)] = found;
+            return _messages[(type, message)] = found;
         }
     }
 }

@@ -10,25 +10,25 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        private static readonly EngineSynchronizationContext s_context = new EngineSynchronizationContext();
-        private static List<Action> s_scheduled = new List<Action>();
+        private static readonly EngineSynchronizationContext _context = new EngineSynchronizationContext();
+        private static List<Action> _scheduled = new List<Action>();
 
-        public static void Install() => SynchronizationContext.SetSynchronizationContext(s_context);
+        public static void Install() => SynchronizationContext.SetSynchronizationContext(_context);
 
         public static void Pump()
         {
-            if (SynchronizationContext.Current != s_context)
+            if (SynchronizationContext.Current != _context)
             {
                 Install();
             }
-            s_context.Pump();
+            _context.Pump();
         }
 
         public static void Schedule(Action action)
         {
-            lock (s_context)
+            lock (_context)
             {
-                s_scheduled.Add(action);
+                _scheduled.Add(action);
             }
         }
 
@@ -36,10 +36,10 @@ namespace UnityEngine
         {
             Time.Advance();
             List<Action> due;
-            lock (s_context)
+            lock (_context)
             {
-                due = s_scheduled;
-                s_scheduled = new List<Action>();
+                due = _scheduled;
+                _scheduled = new List<Action>();
             }
             foreach (var action in due)
             {
@@ -76,10 +76,10 @@ namespace UnityEngine
                 Object.Destroy(obj);
             }
             Object.Live.Clear();
-            s_context.Clear();
-            lock (s_context)
+            _context.Clear();
+            lock (_context)
             {
-                s_scheduled.Clear();
+                _scheduled.Clear();
             }
             Time.Reset();
             Cursor.lockState = CursorLockMode.None;

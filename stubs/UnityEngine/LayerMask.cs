@@ -5,15 +5,15 @@ namespace UnityEngine
 {
     public struct LayerMask
     {
-        private static readonly List<string> s_names = new List<string> { "Default" };
+        private static readonly List<string> _names = new List<string> { "Default" };
 
         public static int NameToLayer(string layerName)
         {
-            int layer = s_names.IndexOf(layerName);
+            int layer = _names.IndexOf(layerName);
             if (layer < 0)
             {
-                s_names.Add(layerName);
-                layer = s_names.Count - 1;
+                _names.Add(layerName);
+                layer = _names.Count - 1;
             }
             return layer;
         }

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        private static HashSet<(Collider, Collider)> s_touching = new HashSet<(Collider, Collider)>();
+        private static HashSet<(Collider, Collider)> _touching = new HashSet<(Collider, Collider)>();
 
         public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask,
             QueryTriggerInteraction queryTriggerInteraction)
@@ -37,8 +37,8 @@ namespace UnityEngine
                     now.Add((solid, trigger));
                 }
             }
-            var before = s_touching;
-            s_touching = now;
+            var before = _touching;
+            _touching = now;
             foreach (var pair in now.Where(p => !before.Contains(p)))
             {
                 Notify("OnTriggerEnter", pair.Item1, pair.Item2);
@@ -49,7 +49,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Reset() => s_touching.Clear();
+        internal static void Reset() => _touching.Clear();
 
         private static List<Collider> Active() =>
             Object.Live.OfType<Collider>().Where(c => c.enabled && c.gameObject.InLoadedScene).ToList();

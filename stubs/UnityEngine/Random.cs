@@ -3,9 +3,9 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static readonly System.Random s_random = new System.Random();
+        private static readonly System.Random _random = new System.Random();
 
         public static int Range(int minInclusive, int maxExclusive) =>
-            maxExclusive <= minInclusive ? minInclusive : s_random.Next(minInclusive, maxExclusive);
+            maxExclusive <= minInclusive ? minInclusive : _random.Next(minInclusive, maxExclusive);
     }
 }

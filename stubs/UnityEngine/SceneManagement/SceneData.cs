@@ -3,11 +3,11 @@ namespace UnityEngine.SceneManagement
 {
     internal sealed class SceneData
     {
-        private static int s_nextHandle = 1;
+        private static int _nextHandle = 1;
 
         internal SceneData(string path, bool untitled)
         {
-            Handle = s_nextHandle++;
+            Handle = _nextHandle++;
             Path = path;
             Name = System.IO.Path.GetFileNameWithoutExtension(path);
             Untitled = untitled;

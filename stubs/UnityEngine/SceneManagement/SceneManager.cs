@@ -7,47 +7,47 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        private static readonly Dictionary<string, Action<Scene>> s_builders = new Dictionary<string, Action<Scene>>();
-        private static readonly List<SceneData> s_loaded = new List<SceneData>();
-        private static readonly Stack<SceneData> s_building = new Stack<SceneData>();
-        private static SceneData s_active;
-        private static SceneData s_dontDestroy;
+        private static readonly Dictionary<string, Action<Scene>> _builders = new Dictionary<string, Action<Scene>>();
+        private static readonly List<SceneData> _loaded = new List<SceneData>();
+        private static readonly Stack<SceneData> _building = new Stack<SceneData>();
+        private static SceneData _active;
+        private static SceneData _dontDestroy;
 
-        internal static SceneData DontDestroyScene => s_dontDestroy ??= new SceneData("DontDestroyOnLoad", false);
+        internal static SceneData DontDestroyScene => _dontDestroy ??= new SceneData("DontDestroyOnLoad", false);
 
-        public static void RegisterScene(string path, Action<Scene> build) => s_builders[path] = build;
+        public static void RegisterScene(string path, Action<Scene> build) => _builders[path] = build;
 
-        public static bool HasScene(string path) => s_builders.ContainsKey(path);
+        public static bool HasScene(string path) => _builders.ContainsKey(path);
 
         public static Scene LoadScene(string path, LoadSceneMode mode)
         {
-            if (!s_builders.TryGetValue(path, out var build))
+            if (!_builders.TryGetValue(path, out var build))
             {
                 throw new ArgumentException($"Scene '{path}' is not registered.");
             }
             if (mode == LoadSceneMode.Single)
             {
-                foreach (var loaded in s_loaded.ToArray())
+                foreach (var loaded in _loaded.ToArray())
                 {
                     Unload(loaded);
                 }
-                s_loaded.Clear();
+                _loaded.Clear();
             }
             var data = new SceneData(path, false);
-            s_loaded.Add(data);
-            if (s_active == null || s_active.Untitled)
+            _loaded.Add(data);
+            if (_active == null || _active.Untitled)
             {
-                s_active = data;
+                _active = data;
             }
             var scene = new Scene(data);
-            s_building.Push(data);
+            _building.Push(data);
             try
             {
                 build(scene);
             }
             finally
             {
-                s_building.Pop();
+                _building.Pop();
             }
             ContainerScope.BuildSceneContainer(scene);
             return scene;
@@ -56,50 +56,50 @@ namespace UnityEngine.SceneManagement
         public static void UnloadScene(Scene scene)
         {
             Unload(scene.Data);
-            s_loaded.Remove(scene.Data);
+            _loaded.Remove(scene.Data);
         }
 
         public static bool SetActiveScene(Scene scene)
         {
-            if (!scene.IsValid() || scene.Data == s_dontDestroy)
+            if (!scene.IsValid() || scene.Data == _dontDestroy)
             {
                 return false;
             }
-            s_active = scene.Data;
+            _active = scene.Data;
             return true;
         }
 
-        public static Scene GetActiveScene() => new Scene(s_active);
+        public static Scene GetActiveScene() => new Scene(_active);
 
         internal static SceneData TargetScene()
         {
-            if (s_building.Count > 0)
+            if (_building.Count > 0)
             {
-                return s_building.Peek();
+                return _building.Peek();
             }
-            if (s_active == null)
+            if (_active == null)
             {
-                s_active = new SceneData("Untitled", true);
-                s_loaded.Add(s_active);
+                _active = new SceneData("Untitled", true);
+                _loaded.Add(_active);
             }
-            return s_active;
+            return _active;
         }
 
         internal static void Reset()
         {
-            foreach (var loaded in s_loaded.ToArray())
+            foreach (var loaded in _loaded.ToArray())
             {
                 Unload(loaded);
             }
-            s_loaded.Clear();
-            if (s_dontDestroy != null)
+            _loaded.Clear();
+            if (_dontDestroy != null)
             {
-                Unload(s_dontDestroy);
-                s_dontDestroy = null;
+                Unload(_dontDestroy);
+                _dontDestroy = null;
             }
-            s_building.Clear();
-            s_builders.Clear();
-            s_active = null;
+            _building.Clear();
+            _builders.Clear();
+            _active = null;
         }
 
         private static void Unload(SceneData data)
@@ -109,9 +109,9 @@ namespace UnityEngine.SceneManagement
                 root.DestroyTree();
             }
             data.Loaded = false;
-            if (s_active == data)
+            if (_active == data)
             {
-                s_active = s_loaded.Find(s => s.Loaded && s != data);
+                _active = _loaded.Find(s => s.Loaded && s != data);
             }
         }
     }
