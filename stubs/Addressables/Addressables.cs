@@ -30,7 +30,7 @@ namespace UnityEngine.AddressableAssets
 
         public static AsyncOperationHandle<IList<IResourceLocation>> LoadResourceLocationsAsync(object key) =>
             Run(() => (IList<IResourceLocation>)AssetStore.LabelAddresses(Address(key))
-                .Select(address => (IResourceLocation)new ResourceLocation(address)).ToList());
+                .Select(address => (IResourceLocation)new ResourceLocation()).ToList());
 
         public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Transform parent = null,
             bool instantiateInWorldSpace = false, bool trackHandle = true) =>

@@ -1,15 +1,13 @@
-/* Stand-in for ObservableCollections.DictionaryAddEvent: the key and value of one addition. */
+/* Stand-in for ObservableCollections.DictionaryAddEvent: the key of one addition. */
 namespace ObservableCollections
 {
     public readonly struct DictionaryAddEvent<TKey, TValue>
     {
         public readonly TKey Key;
-        public readonly TValue Value;
 
-        public DictionaryAddEvent(TKey key, TValue value)
+        public DictionaryAddEvent(TKey key)
         {
             Key = key;
-            Value = value;
         }
     }
 }

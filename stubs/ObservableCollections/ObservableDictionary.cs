@@ -15,7 +15,7 @@ namespace ObservableCollections
         public void Add(TKey key, TValue value)
         {
             _items.Add(key, value);
-            Added.OnNext(new DictionaryAddEvent<TKey, TValue>(key, value));
+            Added.OnNext(new DictionaryAddEvent<TKey, TValue>(key));
         }
 
         public bool Remove(TKey key) => _items.Remove(key);

@@ -21,7 +21,7 @@ namespace Reflex.Core
             GameObject[] roots = scene.GetRootGameObjects();
             foreach (GameObject root in roots)
             {
-                foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
+                foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>())
                 {
                     if (behaviour is IInstaller installer)
                         installer.InstallBindings(builder);

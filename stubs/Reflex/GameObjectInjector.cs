@@ -8,7 +8,7 @@ namespace Reflex.Injectors
     {
         public static void InjectRecursive(GameObject gameObject, Container container)
         {
-            foreach (MonoBehaviour behaviour in gameObject.GetComponentsInChildren<MonoBehaviour>(true))
+            foreach (MonoBehaviour behaviour in gameObject.GetComponentsInChildren<MonoBehaviour>())
                 container.Inject(behaviour);
         }
     }

@@ -3,7 +3,6 @@ namespace TinyGoose.Tremble
 {
     public enum BrushType
     {
-        Solid,
         Invisible,
         Trigger,
     }

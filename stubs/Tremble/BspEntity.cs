@@ -17,12 +17,7 @@ namespace TinyGoose.Tremble
 
         internal IEnumerable<string> Keys => _keys.Keys;
 
-        public string GetString(string key)
-        {
-            if (!_keys.TryGetValue(key, out JsonElement value))
-                return null;
-            return value.ValueKind == JsonValueKind.String ? value.GetString() : value.GetRawText();
-        }
+        public string GetString(string key) => _keys[key].GetString();
 
         public string GetClassname() => GetString("classname");
 

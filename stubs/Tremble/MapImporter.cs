@@ -1,7 +1,6 @@
 /* Stand-in for Tremble's map import (Tremble): turns a JSON map's entities into objects and components. */
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -88,7 +87,7 @@ namespace TinyGoose.Tremble
             if (brush != null)
                 return "func_" + (brush.Name ?? type.Name);
             PointEntityAttribute point = type.GetCustomAttribute<PointEntityAttribute>();
-            return point == null ? null : point.Category + "_" + (point.Name ?? type.Name);
+            return point == null ? null : point.Category + "_" + point.Name;
         }
 
         private static void FillFields(Component component, BspEntity entity)
@@ -100,9 +99,7 @@ namespace TinyGoose.Tremble
                 if (field == null || field.IsDefined(typeof(NoTrembleAttribute)))
                     continue;
                 string value = entity.GetString(key);
-                field.SetValue(component, field.FieldType.IsEnum
-                    ? Enum.Parse(field.FieldType, value)
-                    : Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
+                field.SetValue(component, Enum.Parse(field.FieldType, value));
             }
         }
     }

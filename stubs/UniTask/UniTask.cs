@@ -59,8 +59,8 @@ namespace Cysharp.Threading.Tasks
             return new UniTask(source.Task);
         }
 
-        public static UniTask WaitUntil(Func<bool> predicate, CancellationToken cancellationToken = default) =>
-            new UniTask(Poll(predicate, () => true, cancellationToken));
+        public static UniTask WaitUntil(Func<bool> predicate) =>
+            new UniTask(Poll(predicate, () => true, CancellationToken.None));
 
         public static UniTask WaitUntil<T>(T state, Func<T, bool> predicate) => WaitUntil(() => predicate(state));
 

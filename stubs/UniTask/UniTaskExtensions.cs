@@ -15,8 +15,6 @@ namespace Cysharp.Threading.Tasks
 
         public static UniTask AsUniTask(this Task task) => new UniTask(task);
 
-        public static UniTask<T> AsUniTask<T>(this Task<T> task) => new UniTask<T>(task);
-
         public static UniTask AttachExternalCancellation(this UniTask task, CancellationToken cancellationToken) =>
             new UniTask(task.AsTask().WaitAsync(cancellationToken));
 

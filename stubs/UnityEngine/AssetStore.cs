@@ -1,7 +1,6 @@
 /* Stand-in for the Unity editor's asset database: builds assets from JSON files under Assets/ (one file per asset,
    address = path under Assets/ without .json), caches them and indexes their labels. */
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -22,15 +21,7 @@ namespace UnityEngine
         private static List<string> _roots;
 
         // The game's Assets/ folder: the outermost one above the current directory, else above the program's.
-        public static string Root
-        {
-            get => Roots[^1];
-            set
-            {
-                _roots = new List<string> { value };
-                Clear();
-            }
-        }
+        public static string Root => Roots[^1];
 
         // Every Assets/ folder found there, nearest first: a nearer one (the tests' own) adds its assets to the game's.
         private static List<string> Roots => _roots ??= new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory }
@@ -50,7 +41,7 @@ namespace UnityEngine
             }
             using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
             {
-                asset = BuildAsset(document.RootElement, null, Path.GetFileName(address), null);
+                asset = BuildAsset(document.RootElement, Path.GetFileName(address));
             }
             _cache[address] = asset;
             return asset;
@@ -63,8 +54,6 @@ namespace UnityEngine
 
         internal static List<string> LabelAddresses(string label) =>
             Labels().TryGetValue(label, out var assets) ? assets.Select(a => a.Address).ToList() : new List<string>();
-
-        internal static bool HasLabel(string label) => Labels().ContainsKey(label);
 
         internal static void Clear()
         {
@@ -128,18 +117,16 @@ namespace UnityEngine
             return type;
         }
 
-        private static Type TypeOf(JsonElement element, Type declared) =>
-            element.TryGetProperty("type", out JsonElement type) ? Resolve(type.GetString()) : declared;
+        private static Type TypeOf(JsonElement element) => Resolve(element.GetProperty("type").GetString());
 
-        // An engine object: a prefab, or an object made by its parameterless constructor and filled from "fields".
-        private static object BuildAsset(JsonElement element, Type declared, string name, List<Component> components)
+        private static object BuildAsset(JsonElement element, string name)
         {
-            Type type = TypeOf(element, declared);
+            Type type = TypeOf(element);
             if (type == typeof(GameObject))
             {
                 List<(object, JsonElement)> pending = new List<(object, JsonElement)>();
                 List<Component> root = new List<Component>();
-                GameObject prefab = BuildGameObject(element, name, root, pending, true);
+                GameObject prefab = BuildGameObject(element, root, pending);
                 foreach ((object component, JsonElement fields) in pending)
                 {
                     Fill(component, fields, root);
@@ -147,61 +134,39 @@ namespace UnityEngine
                 return prefab;
             }
             object asset = Activator.CreateInstance(type, true);
-            if (asset is Object engineObject && name != null)
+            if (asset is Object engineObject)
             {
                 engineObject.name = name;
             }
             if (element.TryGetProperty("fields", out JsonElement values))
             {
-                Fill(asset, values, components);
+                Fill(asset, values, null);
             }
             return asset;
         }
 
-        private static GameObject BuildGameObject(JsonElement element, string name, List<Component> root,
-            List<(object, JsonElement)> pending, bool isRoot)
+        private static GameObject BuildGameObject(JsonElement element, List<Component> root, List<(object, JsonElement)> pending)
         {
-            GameObject gameObject = GameObject.CreateAsset(element.TryGetProperty("name", out JsonElement n) ? n.GetString() : name);
-            if (element.TryGetProperty("layer", out JsonElement layer))
-            {
-                gameObject.layer = layer.GetInt32();
-            }
+            GameObject gameObject = GameObject.CreateAsset(element.GetProperty("name").GetString());
             if (element.TryGetProperty("components", out JsonElement components))
             {
                 foreach (JsonElement entry in components.EnumerateArray())
                 {
-                    Type type = TypeOf(entry, null);
-                    Component component = type == typeof(Transform) ? gameObject.transform : gameObject.AddComponent(type);
-                    if (isRoot)
-                    {
-                        root.Add(component);
-                    }
+                    Component component = gameObject.AddComponent(TypeOf(entry));
+                    root.Add(component);
                     if (entry.TryGetProperty("fields", out JsonElement fields))
                     {
                         pending.Add((component, fields));
                     }
                 }
             }
-            if (element.TryGetProperty("children", out JsonElement children))
-            {
-                foreach (JsonElement child in children.EnumerateArray())
-                {
-                    BuildGameObject(child, null, root, pending, false).transform.SetParent(gameObject.transform);
-                }
-            }
             return gameObject;
         }
 
-        // Sets each JSON property on the field of that name (public or [SerializeField], inherited too) or, failing
-        // that, on a settable property of that name. "type" names the object's own type and is skipped.
         private static void Fill(object target, JsonElement values, List<Component> components)
         {
             foreach (JsonProperty property in values.EnumerateObject())
             {
-                if (property.Name == "type")
-                {
-                    continue;
-                }
                 FieldInfo field = FindField(target.GetType(), property.Name);
                 if (field != null)
                 {
@@ -232,10 +197,6 @@ namespace UnityEngine
 
         private static object Convert(JsonElement value, Type type, List<Component> components)
         {
-            if (value.ValueKind == JsonValueKind.Null)
-            {
-                return type.IsValueType ? Activator.CreateInstance(type) : null;
-            }
             if (type == typeof(string))
             {
                 return value.GetString();
@@ -250,7 +211,7 @@ namespace UnityEngine
             {
                 return value.GetBoolean();
             }
-            if (type.IsPrimitive || type == typeof(decimal))
+            if (type.IsPrimitive)
             {
                 return System.Convert.ChangeType(value.GetDecimal(), type, CultureInfo.InvariantCulture);
             }
@@ -269,41 +230,23 @@ namespace UnityEngine
                 }
                 return array;
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                IList list = (IList)Activator.CreateInstance(type);
-                foreach (JsonElement item in value.EnumerateArray())
-                {
-                    list.Add(Convert(item, type.GetGenericArguments()[0], components));
-                }
-                return list;
-            }
             if (typeof(Object).IsAssignableFrom(type))
             {
-                return EngineObject(value, type, components);
+                return EngineObject(value, components);
             }
-            object result = Activator.CreateInstance(TypeOf(value, type), true);
+            object result = Activator.CreateInstance(type, true);
             Fill(result, value, components);
             return result;
         }
 
-        private static object EngineObject(JsonElement value, Type type, List<Component> components)
+        private static object EngineObject(JsonElement value, List<Component> components)
         {
             if (value.ValueKind == JsonValueKind.String)
             {
                 return Load(value.GetString()) ?? throw new FileNotFoundException($"AssetStore: no asset '{value.GetString()}'.");
             }
-            if (!value.TryGetProperty("component", out JsonElement index))
-            {
-                return BuildAsset(value, type, null, components);
-            }
-            Component component = components?[index.GetInt32()]
+            return components?[value.GetProperty("component").GetInt32()]
                 ?? throw new InvalidDataException("AssetStore: {\"component\": N} outside a prefab.");
-            if (type == typeof(GameObject))
-            {
-                return component.gameObject;
-            }
-            return type == typeof(Transform) ? component.transform : component;
         }
     }
 }

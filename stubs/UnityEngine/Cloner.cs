@@ -1,6 +1,4 @@
 /* Part of the UnityEngine stand-in: Instantiate's copy of a GameObject tree, remapping references to the copy. */
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.SceneManagement;
@@ -79,25 +77,6 @@ namespace UnityEngine
             if (value is Object obj)
             {
                 return map.TryGetValue(obj, out var mapped) ? mapped : obj;
-            }
-            if (value is Array array)
-            {
-                var copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++)
-                {
-                    copy.SetValue(Remap(array.GetValue(i), map), i);
-                }
-                return copy;
-            }
-            var type = value?.GetType();
-            if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                var list = (IList)Activator.CreateInstance(type);
-                foreach (var item in (IList)value)
-                {
-                    list.Add(Remap(item, map));
-                }
-                return list;
             }
             return value;
         }

@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         public bool isTrigger;
 
-        public bool enabled = true;
-
         public Vector3 ClosestPoint(Vector3 position)
         {
             GetBox(out var min, out var max);

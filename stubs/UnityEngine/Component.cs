@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public bool TryGetComponent<T>(out T component) => Owner.TryGetComponent(out component);
 
-        public T GetComponentInChildren<T>() => Owner.GetComponentInChildren<T>();
-
         internal void DestroyComponent()
         {
             if (Destroyed)

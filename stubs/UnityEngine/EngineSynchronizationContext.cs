@@ -11,10 +11,6 @@ namespace UnityEngine
 
         public override void Post(SendOrPostCallback d, object state) => _queue.Enqueue((d, state));
 
-        public override void Send(SendOrPostCallback d, object state) => d(state);
-
-        public override SynchronizationContext CreateCopy() => this;
-
         internal void Pump()
         {
             while (_queue.TryDequeue(out var item))

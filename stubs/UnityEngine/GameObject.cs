@@ -56,8 +56,6 @@ namespace UnityEngine
             return found;
         }
 
-        public Component GetComponent(Type type) => Components.Find(type.IsInstanceOfType);
-
         public bool TryGetComponent<T>(out T component)
         {
             foreach (var c in Components)
@@ -104,7 +102,7 @@ namespace UnityEngine
             }
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>();
             Collect(found);

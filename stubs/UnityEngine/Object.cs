@@ -40,14 +40,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            if (original is GameObject || original is Component)
-            {
-                var go = original as GameObject ?? ((Component)(Object)original).gameObject;
-                return (T)Cloner.Clone(go, parent)[original];
-            }
-            var copy = (T)original.MemberwiseClone();
-            Live.Add(copy);
-            return copy;
+            var go = original as GameObject ?? ((Component)(Object)original).gameObject;
+            return (T)Cloner.Clone(go, parent)[original];
         }
 
         public static void Destroy(Object obj)
@@ -59,14 +53,6 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 go.DestroyTree();
-            }
-            else if (obj is Component component)
-            {
-                component.DestroyComponent();
-            }
-            else
-            {
-                obj.MarkDestroyed();
             }
         }
 

@@ -12,7 +12,7 @@ namespace UnityEngine
             QueryTriggerInteraction queryTriggerInteraction)
         {
             int count = 0;
-            foreach (var collider in Query(position, radius, layerMask, queryTriggerInteraction))
+            foreach (var collider in Query(position, radius, layerMask))
             {
                 if (count == results.Length)
                 {
@@ -24,7 +24,7 @@ namespace UnityEngine
         }
 
         public static bool CheckSphere(Vector3 position, float radius, int layerMask, QueryTriggerInteraction queryTriggerInteraction) =>
-            Query(position, radius, layerMask, queryTriggerInteraction).Any();
+            Query(position, radius, layerMask).Any();
 
         internal static void SendTriggerMessages()
         {
@@ -52,11 +52,10 @@ namespace UnityEngine
         internal static void Reset() => _touching.Clear();
 
         private static List<Collider> Active() =>
-            Object.Live.OfType<Collider>().Where(c => c.enabled && c.gameObject.InLoadedScene).ToList();
+            Object.Live.OfType<Collider>().Where(c => c.gameObject.InLoadedScene).ToList();
 
-        private static IEnumerable<Collider> Query(Vector3 position, float radius, int layerMask, QueryTriggerInteraction interaction) =>
+        private static IEnumerable<Collider> Query(Vector3 position, float radius, int layerMask) =>
             Active().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0
-                && (interaction != QueryTriggerInteraction.Ignore || !c.isTrigger)
                 && (c.ClosestPoint(position) - position).sqrMagnitude <= radius * radius);
 
         private static void Notify(string message, Collider solid, Collider trigger)
@@ -79,8 +78,6 @@ namespace UnityEngine
 
     public enum QueryTriggerInteraction
     {
-        UseGlobal,
-        Ignore,
         Collide
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         private static readonly System.Random _random = new System.Random();
 
-        public static int Range(int minInclusive, int maxExclusive) =>
-            maxExclusive <= minInclusive ? minInclusive : _random.Next(minInclusive, maxExclusive);
+        public static int Range(int minInclusive, int maxExclusive) => _random.Next(minInclusive, maxExclusive);
     }
 }

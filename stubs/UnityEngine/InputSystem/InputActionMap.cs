@@ -12,11 +12,9 @@ namespace UnityEngine.InputSystem
         private InputActionAsset _asset;
         private bool _enabled;
 
-        public string name => _name;
-
         public IReadOnlyList<InputAction> actions => _actions;
 
-        internal bool IsLive => _enabled && !(_asset is not null && _asset == null);
+        internal bool IsLive => _enabled;
 
         public void Enable()
         {

@@ -4,17 +4,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Pool
 {
-    public class ObjectPool<T> : IObjectPool<T>, IDisposable where T : class
+    public class ObjectPool<T> : IObjectPool<T> where T : class
     {
         private readonly Stack<T> _inactive;
         private readonly Func<T> _createFunc;
-        private readonly Action<T> _actionOnGet;
         private readonly Action<T> _actionOnRelease;
         private readonly Action<T> _actionOnDestroy;
-        private readonly bool _collectionCheck;
         private readonly int _maxSize;
 
-        public ObjectPool(Func<T> createFunc, Action<T> actionOnGet = null, Action<T> actionOnRelease = null,
+        public ObjectPool(Func<T> createFunc, Action<T> actionOnRelease = null,
             Action<T> actionOnDestroy = null, bool collectionCheck = true, int defaultCapacity = 10, int maxSize = 10000)
         {
             if (createFunc == null)
@@ -23,23 +21,19 @@ namespace UnityEngine.Pool
                 throw new ArgumentException("Max Size must be greater than 0", nameof(maxSize));
             _inactive = new Stack<T>(defaultCapacity);
             _createFunc = createFunc;
-            _actionOnGet = actionOnGet;
             _actionOnRelease = actionOnRelease;
             _actionOnDestroy = actionOnDestroy;
-            _collectionCheck = collectionCheck;
             _maxSize = maxSize;
         }
 
         public T Get()
         {
-            T element = _inactive.Count > 0 ? _inactive.Pop() : _createFunc();
-            _actionOnGet?.Invoke(element);
-            return element;
+            return _inactive.Count > 0 ? _inactive.Pop() : _createFunc();
         }
 
         public void Release(T element)
         {
-            if (_collectionCheck && _inactive.Contains(element))
+            if (_inactive.Contains(element))
                 throw new InvalidOperationException("Trying to release an object that has already been released to the pool.");
             _actionOnRelease?.Invoke(element);
             if (_inactive.Count < _maxSize)
@@ -52,11 +46,6 @@ namespace UnityEngine.Pool
         {
             while (_inactive.Count > 0)
                 _actionOnDestroy?.Invoke(_inactive.Pop());
-        }
-
-        public void Dispose()
-        {
-            Clear();
         }
     }
 }

@@ -12,10 +12,6 @@ namespace UnityEngine.SceneManagement
             Data = data;
         }
 
-        public string name => Data?.Name;
-
-        public string path => Data?.Path;
-
         public bool IsValid() => Data != null && Data.Loaded;
 
         public GameObject[] GetRootGameObjects()
@@ -23,10 +19,6 @@ namespace UnityEngine.SceneManagement
             var data = Data;
             return Object.Live.OfType<GameObject>().Where(g => g.transform.parent == null && g.OwnerScene == data).ToArray();
         }
-
-        public static bool operator ==(Scene a, Scene b) => a.Data == b.Data;
-
-        public static bool operator !=(Scene a, Scene b) => a.Data != b.Data;
 
         public override bool Equals(object other) => other is Scene scene && scene.Data == Data;
 

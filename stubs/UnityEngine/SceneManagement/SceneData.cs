@@ -5,19 +5,13 @@ namespace UnityEngine.SceneManagement
     {
         private static int _nextHandle = 1;
 
-        internal SceneData(string path, bool untitled)
+        internal SceneData(bool untitled)
         {
             Handle = _nextHandle++;
-            Path = path;
-            Name = System.IO.Path.GetFileNameWithoutExtension(path);
             Untitled = untitled;
         }
 
         internal int Handle { get; }
-
-        internal string Path { get; }
-
-        internal string Name { get; }
 
         internal bool Untitled { get; }
 

@@ -13,7 +13,7 @@ namespace UnityEngine.SceneManagement
         private static SceneData _active;
         private static SceneData _dontDestroy;
 
-        internal static SceneData DontDestroyScene => _dontDestroy ??= new SceneData("DontDestroyOnLoad", false);
+        internal static SceneData DontDestroyScene => _dontDestroy ??= new SceneData(false);
 
         public static void RegisterScene(string path, Action<Scene> build) => _builders[path] = build;
 
@@ -33,7 +33,7 @@ namespace UnityEngine.SceneManagement
                 }
                 _loaded.Clear();
             }
-            var data = new SceneData(path, false);
+            var data = new SceneData(false);
             _loaded.Add(data);
             if (_active == null || _active.Untitled)
             {
@@ -69,8 +69,6 @@ namespace UnityEngine.SceneManagement
             return true;
         }
 
-        public static Scene GetActiveScene() => new Scene(_active);
-
         internal static SceneData TargetScene()
         {
             if (_building.Count > 0)
@@ -79,7 +77,7 @@ namespace UnityEngine.SceneManagement
             }
             if (_active == null)
             {
-                _active = new SceneData("Untitled", true);
+                _active = new SceneData(true);
                 _loaded.Add(_active);
             }
             return _active;

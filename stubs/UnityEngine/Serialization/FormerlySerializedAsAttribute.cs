@@ -1,4 +1,5 @@
-/* Stand-in for UnityEngine.Serialization (engine): the namespace, with its FormerlySerializedAs attribute. */
+/* Stand-in for UnityEngine.Serialization (engine): game code imports the namespace but uses none of it, so its
+   FormerlySerializedAs attribute is here only for the namespace to exist. */
 using System;
 
 namespace UnityEngine.Serialization
@@ -6,11 +7,5 @@ namespace UnityEngine.Serialization
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class FormerlySerializedAsAttribute : Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName)
-        {
-            this.oldName = oldName;
-        }
-
-        public string oldName { get; }
     }
 }
