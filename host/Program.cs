@@ -1,6 +1,7 @@
 /*
  * Starts the game as the editor's Play does and feeds movement input, or runs the code generators.
- * Arguments: steps `x,y:frames`, or `generate DIR`.
+ * Arguments: steps `x,y:frames`, or `generate DIR`. Prints a state line after each step and when the
+ * camera state changes.
  */
 using System;
 using System.Collections.Generic;
@@ -35,7 +36,17 @@ namespace Host
             {
                 string[] parts = step.Split(':');
                 string[] axes = parts[0].Split(',');
-                PlayMode.Hold(new Vector2(Parse(axes[0]), Parse(axes[1])), int.Parse(parts[1], CultureInfo.InvariantCulture));
+                Vector2 movement = new Vector2(Parse(axes[0]), Parse(axes[1]));
+
+                for (int frame = int.Parse(parts[1], CultureInfo.InvariantCulture); frame > 0; frame--)
+                {
+                    CameraMode state = PlayMode.Container.Resolve<CameraStateMachine>().CurrentState;
+                    PlayMode.Hold(movement, 1);
+
+                    if (frame > 1 && PlayMode.Container.Resolve<CameraStateMachine>().CurrentState != state)
+                        PrintState();
+                }
+
                 PrintState();
             }
 
