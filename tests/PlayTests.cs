@@ -3,6 +3,7 @@ using Code.Infrastructure.App;
 using Code.Infrastructure.Audio;
 using Code.Infrastructure.Camera;
 using Code.Infrastructure.Configs;
+using Code.Infrastructure.Input;
 using Code.Infrastructure.Loadings;
 using Code.Infrastructure.SceneLoader;
 using Code.Infrastructure.UI;
@@ -56,6 +57,21 @@ namespace Tests
 
             PlayMode.Hold(Vector2.zero, 10);
             Assert.Equal(moved, Player.position);
+        }
+
+        [Fact]
+        public void MovementReachesThePlayerOnlyWhileItsMapIsEnabled()
+        {
+            IInputService input = Game.Boot().Resolve<IInputService>();
+            Vector3 start = Player.position;
+
+            input.DisableMap(ActionMappings.OpenMovement);
+            PlayMode.Hold(new Vector2(1, 0), 30);
+            Assert.Equal(start, Player.position);
+
+            input.EnableMap(ActionMappings.OpenMovement);
+            PlayMode.Hold(new Vector2(1, 0), 30);
+            Assert.True(Player.position.x > start.x);
         }
 
         [Fact]
