@@ -5,16 +5,10 @@ namespace TinyGoose.Tremble.Importing
 {
     public abstract class MapProcessorBase
     {
-        public virtual void ProcessWorldSpawnProperties(MapBsp mapBsp, BspEntity entity, GameObject rootGameObject)
-        {
-        }
+        public abstract void ProcessWorldSpawnProperties(MapBsp mapBsp, BspEntity entity, GameObject rootGameObject);
 
-        public virtual void ProcessPointEntity(MapBsp mapBsp, BspEntity entity, GameObject point)
-        {
-        }
+        public abstract void ProcessPointEntity(MapBsp mapBsp, BspEntity entity, GameObject point);
 
-        public virtual void ProcessBrushEntity(MapBsp mapBsp, BspEntity entity, GameObject brush)
-        {
-        }
+        public abstract void ProcessBrushEntity(MapBsp mapBsp, BspEntity entity, GameObject brush);
     }
 }
