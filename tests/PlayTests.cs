@@ -11,6 +11,7 @@ using Cysharp.Threading.Tasks;
 using Host;
 using Reflex.Core;
 using UnityEngine;
+using UnityEngine.AddressableAssets;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -84,9 +85,22 @@ namespace Tests
             PlayMode.Hold(Vector2.zero, 120);
             Assert.Equal((Player.position + new Vector3(0, 4.3f, -6f)).ToString(), camera.position.ToString());
 
-            PlayMode.Hold(new Vector2(-1, 0), 240);
-            Assert.True(Player.position.x < -15f);
-            Assert.InRange(camera.position.x, -12.01f, -11.5f);
+            PlayMode.Hold(new Vector2(1, 0), 240);
+            Assert.True(Player.position.x > 15f);
+            Assert.InRange(camera.position.x, 11.5f, 12.01f);
+        }
+
+        [Fact]
+        public void InvisibleWallStopsThePlayerWhoStillSlidesAlongIt()
+        {
+            Game.Boot();
+
+            PlayMode.Hold(new Vector2(-1, 0), 200);
+            Assert.InRange(Player.position.x, -10f, -9f);
+
+            float z = Player.position.z;
+            PlayMode.Hold(new Vector2(-0.6f, 0.8f), 60);
+            Assert.True(Player.position.z > z + 3f && Player.position.x >= -10f);
         }
 
         [Fact]
@@ -135,9 +149,11 @@ namespace Tests
         [Fact]
         public void ConfigLocatorFindsASingleConfigAndALabel()
         {
+            UnityEngine.Camera camera = Game.Boot().Resolve<CameraStateMachine>().Camera;
             ConfigLocator locator = new ConfigLocator();
 
-            Assert.Equal("Configs/Camera/CameraConfig", locator.TryGetConfigAssetReference<GameCamera>().ToString());
+            GameCamera settings = Game.Run(Addressables.LoadAssetAsync<GameCamera>(locator.TryGetConfigAssetReference<GameCamera>()).ToUniTask());
+            Assert.Equal((camera.fieldOfView, camera.nearClipPlane, camera.farClipPlane), (settings.FieldOfView, settings.NearClip, settings.FarClip));
             Assert.Equal("AudioSourceSettings", locator.TryGetManyConfigAssetReferences<AudioSourceSettings>());
             Assert.Null(locator.TryGetConfigAssetReference<PlayTests>());
         }

@@ -11,7 +11,5 @@ namespace UnityEngine.AddressableAssets
         }
 
         public virtual object RuntimeKey => _address;
-
-        public override string ToString() => _address;
     }
 }

@@ -1,4 +1,4 @@
-/* Stand-in for UnityEngine.Physics and QueryTriggerInteraction (engine): sphere queries over box colliders, and trigger enter/exit messages. */
+/* Stand-in for UnityEngine.Physics and QueryTriggerInteraction (engine): sphere queries over box colliders, solid overlaps, and trigger enter/exit messages. */
 using System.Collections.Generic;
 using System.Linq;
 
@@ -50,6 +50,9 @@ namespace UnityEngine
         }
 
         internal static void Reset() => _touching.Clear();
+
+        internal static List<Collider> SolidsOverlapping(Collider collider) =>
+            Active().Where(c => !c.isTrigger && c.gameObject != collider.gameObject && c.Overlaps(collider)).ToList();
 
         private static List<Collider> Active() =>
             Object.Live.OfType<Collider>().Where(c => c.gameObject.InLoadedScene).ToList();

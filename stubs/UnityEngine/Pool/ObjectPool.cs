@@ -15,10 +15,6 @@ namespace UnityEngine.Pool
         public ObjectPool(Func<T> createFunc, Action<T> actionOnRelease = null,
             Action<T> actionOnDestroy = null, bool collectionCheck = true, int defaultCapacity = 10, int maxSize = 10000)
         {
-            if (createFunc == null)
-                throw new ArgumentNullException(nameof(createFunc));
-            if (maxSize <= 0)
-                throw new ArgumentException("Max Size must be greater than 0", nameof(maxSize));
             _inactive = new Stack<T>(defaultCapacity);
             _createFunc = createFunc;
             _actionOnRelease = actionOnRelease;
