@@ -1,8 +1,9 @@
-/* Stand-in for UnityEditor.TypeCache (editor): types in loaded assemblies, by attribute. */
+/* Stand-in for UnityEditor.TypeCache (editor): types in the default load context's assemblies, by attribute. */
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Loader;
 
 namespace UnityEditor
 {
@@ -12,7 +13,7 @@ namespace UnityEditor
             LoadedTypes().Where(t => t.IsDefined(typeof(T), false)).ToList();
 
         internal static IEnumerable<Type> LoadedTypes() =>
-            AppDomain.CurrentDomain.GetAssemblies()
+            AssemblyLoadContext.Default.Assemblies
                 .Where(a => !a.IsDynamic)
                 .SelectMany(TypesOf)
                 .OrderBy(t => t.Assembly.FullName, StringComparer.Ordinal)
