@@ -54,6 +54,18 @@ namespace Tests
             Cross(camera, new Vector2(0, -1), "Entered TestMiniOffice", new Vector3(0, 4, 8));
         }
 
+        [Fact]
+        public void CrossingBackFromOverlappingAreasMovesTheCameraToThePointOfTheAreaLeft()
+        {
+            Container container = Game.Boot();
+            CameraStateMachine camera = container.Resolve<CameraStateMachine>();
+            Segment(container, SceneId.SecondTestingSegment).triggers[0].transform.position += new Vector3(0, 0, -4);
+
+            Cross(camera, new Vector2(0, 1), "Entered TestOffice", new Vector3(0, 4, 14));
+            Game.Until(() => Game.Log.ToString().Contains("Exited TestMiniOffice"));
+            Cross(camera, new Vector2(0, -1), "Entered TestMiniOffice", new Vector3(0, 4, 8));
+        }
+
         private static void Cross(CameraStateMachine camera, Vector2 direction, string entered, Vector3 point)
         {
             int before = Game.Log.ToString().Split(entered).Length;

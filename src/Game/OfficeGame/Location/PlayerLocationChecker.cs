@@ -28,7 +28,7 @@ namespace Code.Game.OfficeGame.Location
                 if (!other.TryGetComponent(out LocationSegmentTrigger segmentTrigger))
                     return;
 
-                Debug.Log($"Entered {segmentTrigger.segment.locationID}");
+                Debug.Log($"Entered {segmentTrigger.segment?.locationID}");
 
                 LocationSegment previousSegment = _currentSegment;
                 _currentSegment = segmentTrigger.segment;
@@ -61,8 +61,9 @@ namespace Code.Game.OfficeGame.Location
             if (!other.TryGetComponent(out LocationSegmentTrigger segmentTrigger))
                 return;
             
-            Debug.Log($"Exited {segmentTrigger.segment.locationID}");
-            _currentSegment = segmentTrigger.segment;
+            Debug.Log($"Exited {segmentTrigger.segment?.locationID}");
+            if (_currentSegment == null)
+                _currentSegment = segmentTrigger.segment;
         }
     }
 }
