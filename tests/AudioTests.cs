@@ -101,6 +101,20 @@ namespace Tests
         }
 
         [Fact]
+        public void PlayOneShotWithATransformOfAClipWithoutLODsPlaysItAndReturnsTheSource()
+        {
+            Load(AudioPartition.UI);
+
+            Service.PlayOneShot(AudioPartition.UI, 1, AudioGroupType.UIFX, new GameObject("Target").transform, AudioSourceType.Follow).Forget();
+            AudioSource source = Source;
+            Assert.True(source.isPlaying);
+
+            Game.Until(() => !source.isPlaying);
+            PlayMode.Frames(2);
+            Assert.Same(source, Pool.GetSource(AudioSourceType.NoBlend));
+        }
+
+        [Fact]
         public void AnIdThatNoInfoHasPlaysNothing()
         {
             Load(AudioPartition.UI);

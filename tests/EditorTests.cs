@@ -86,8 +86,9 @@ namespace Tests
         {
             string mixer = Program.RunGenerators()["AudioMixer.Generated.cs"];
 
-            Assert.Contains("private partial void InitializeMixer()", mixer);
-            Assert.Equal(4, Regex.Matches(mixer, @"_audioMixerGroups\.Add\(").Count);
+            Assert.Single(Regex.Matches(mixer, "private partial void InitializeMixer"));
+            Assert.Equal(5, Regex.Matches(mixer, @"_audioMixerGroups\.Add\(").Count);
+            Assert.Contains($"_audioMixerGroups.Add({typeof(SecondMixerGroups).FullName}.Ambience, _mixer.FindMatchingGroups(\"Ambience\")[0]);", mixer);
             foreach (string group in Enum.GetNames<AudioGroupType>())
                 Assert.Contains($"_audioMixerGroups.Add({typeof(AudioGroupType).FullName}.{group}, _mixer.FindMatchingGroups(\"{group}\")[0]);", mixer);
         }
@@ -96,6 +97,12 @@ namespace Tests
         public void GetFriendlyNameNamesANestedGenericType() =>
             Assert.Equal("System.Collections.Generic.Dictionary<System.Int32, System.Collections.Generic.List<System.String>>",
                 typeof(Dictionary<int, List<string>>).GetFriendlyName());
+
+        [AudioMixerEnum]
+        public enum SecondMixerGroups
+        {
+            Ambience,
+        }
 
         private static string[] Lines(string code, string pattern) =>
             Regex.Matches(code, pattern).Select(m => Regex.Replace(m.Value, @"\s+", "")).ToArray();

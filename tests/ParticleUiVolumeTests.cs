@@ -55,6 +55,12 @@ namespace Tests
             Assert.True(system);
             Assert.Same(system, Next(pools));
 
+            Game.Run(container.Resolve<IParticleLoader>().LoadParticleSystems(Default));
+            PlayMode.Frames(1);
+            Assert.False(system);
+            system = Next(pools);
+            Assert.True(system);
+
             container.Resolve<IParticleLoader>().ReleaseParticles(Default);
             PlayMode.Frames(1);
             Assert.False(system);

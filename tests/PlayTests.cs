@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Code.Game.Gameplay.Player;
 using Code.Infrastructure.App;
 using Code.Infrastructure.Audio;
@@ -44,6 +45,10 @@ namespace Tests
             Assert.Equal(new Vector2(1920, 1080), uiFactory.GameplayCanvas.GetComponent<CanvasScaler>().referenceResolution);
             Assert.Same(camera, uiFactory.GameplayCanvas.worldCamera);
             Assert.Same(camera, uiFactory.Canvas.worldCamera);
+
+            ((CameraFactory)container.Resolve<ICameraFactory>()).Dispose();
+            PlayMode.Frames(1);
+            Assert.False(camera);
         }
 
         [Fact]
@@ -120,6 +125,22 @@ namespace Tests
             Vector3 start = Player.position;
             PlayMode.Hold(new Vector2(1, 0), 30);
             Assert.True(Player.position.x > start.x + 2f);
+        }
+
+        [Fact]
+        public void LoadingALoadedSceneAloneUnloadsEveryLoadedSceneAndLoadsItAgain()
+        {
+            Container container = Game.Boot();
+            CustomCustomSceneManager scenes = (CustomCustomSceneManager)container.Resolve<ISceneLoader>();
+            Scene before = scenes.GetScene(SceneId.FirstTestingSegment);
+
+            Game.Run(scenes.LoadSceneAsync(SceneId.FirstTestingSegment, LoadSceneMode.Single, false));
+            PlayMode.Frames(2);
+
+            Assert.False(before.IsValid());
+            Assert.True(scenes.GetScene(SceneId.FirstTestingSegment).IsValid());
+            Assert.NotNull(scenes.ScenesContainers[SceneId.FirstTestingSegment]);
+            Assert.Throws<KeyNotFoundException>(() => scenes.GetScene(SceneId.Testing));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 /* Stand-in for UnityEngine.AddressableAssets.Addressables: loads assets, labels, instances and scenes from the
-   JSON asset store (AssetStore); every operation completes on a later frame. */
+   JSON asset store (AssetStore); every operation completes on a later frame. ReleaseInstance destroys only what
+   InstantiateAsync made. */
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,13 +69,15 @@ namespace UnityEngine.AddressableAssets
             }
         }
 
-        public static void ReleaseInstance(GameObject instance)
+        public static bool ReleaseInstance(GameObject instance)
         {
+            bool tracked = _live.Any(o => ReferenceEquals(o.Value, instance));
             Release(instance);
-            if (instance)
+            if (tracked)
             {
                 Object.Destroy(instance);
             }
+            return tracked;
         }
 
         private static AsyncOperationHandle<TObject> Run<TObject>(Func<TObject> work)

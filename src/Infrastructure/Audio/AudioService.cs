@@ -270,6 +270,9 @@ namespace Code.Infrastructure.Audio
 
         public AudioClip GetLODClip(AudioPartition groupPartition, int id, AudioLODLevel lodLevel)
         {
+            if (_audioFactory.ReferenceDictionary[groupPartition][id] is not AudioReferenceLODed)
+                return GetSingleClip(groupPartition, id);
+
             switch (lodLevel)
             {
                 case AudioLODLevel.Interior:

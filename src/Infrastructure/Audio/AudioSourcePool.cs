@@ -43,6 +43,7 @@ namespace Code.Infrastructure.Audio
             _settings = _handles.Result.ToDictionary(x => x.sourceType, x => x);
 
             await _prefabHandle.ToUniTask();
+            _sourcePrefab = _prefabHandle.Result;
             
             _pool = new ObjectPool<AudioSource>(
                 createFunc: CreateItem,
@@ -100,6 +101,7 @@ namespace Code.Infrastructure.Audio
         {
             Addressables.Release(_handles);
             Addressables.Release(_prefabConfigHandle);
+            _pool?.Clear();
             
             if (_sourcePrefab)
             {

@@ -64,7 +64,7 @@ namespace Code.Infrastructure.Camera
         public void Dispose()
         {
             Addressables.Release(_configHandle);
-            Addressables.ReleaseInstance(_camera.gameObject);
+            GameObject.Destroy(_camera.gameObject);
         }
     }
 }

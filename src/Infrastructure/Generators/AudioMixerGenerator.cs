@@ -38,7 +38,7 @@ namespace Code.Infrastructure.Generators
                                 """;
                 }
 
-                firstContent += $$"""
+                firstContent = $$"""
 
                 #pragma warning disable CS0105 
                 {{usings}}

@@ -52,7 +52,11 @@ namespace Code.Infrastructure.Particles
                 if (!_particleSystemHandles[partition].ContainsKey(particleInfo.Key))
                     _particleSystemHandles[partition].Add(particleInfo.Key,Addressables.LoadAssetAsync<GameObject>(particleInfo.Value.particleSystem));
                 else
+                {
+                    _poolManagerForFabric.DeletePoolOfParticles(partition, particleInfo.Key);
+                    Addressables.Release(_particleSystemHandles[partition][particleInfo.Key]);
                     _particleSystemHandles[partition][particleInfo.Key] = Addressables.LoadAssetAsync<GameObject>(particleInfo.Value.particleSystem);
+                }
             }
 
             foreach (var handle in _particleSystemHandles[partition])

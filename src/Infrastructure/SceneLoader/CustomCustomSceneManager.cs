@@ -40,10 +40,12 @@ namespace Code.Infrastructure.SceneLoader
         {
             if (loadMode == LoadSceneMode.Single)
             {
+                var unloads = new List<UniTask>();
                 for (int i = 0; i < _loadedScenes.Count; i++)
                 {
-                    UnloadSceneAsync(_loadedScenes.Keys.ToList()[i]).Forget();
+                    unloads.Add(UnloadSceneAsync(_loadedScenes.Keys.ToList()[i]));
                 }
+                await UniTask.WhenAll(unloads.ToArray());
             }
 
             if (extraInstall != null) ContainerScope.OnSceneContainerBuilding += extraInstall;

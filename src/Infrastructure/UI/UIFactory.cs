@@ -13,7 +13,7 @@ namespace Code.Infrastructure.UI
 {
     public class UIFactory : IUIFactory, IUIFactoryInitializer
     {
-        private Dictionary<UIPanelType, UIPanelSettings> _configs;
+        private Dictionary<UIPanelType, UIPanelSettings> _configs = new();
         
         private readonly AssetReference _canvasConfigReference;
         private readonly string _configsLabel;
@@ -96,7 +96,7 @@ namespace Code.Infrastructure.UI
             if(_canvasSettingsHandle.IsValid())
                 Addressables.Release(_canvasSettingsHandle);
             if(_gameplayCanvas)
-                Addressables.ReleaseInstance(_gameplayCanvas);
+                Object.Destroy(_gameplayCanvas);
         }
     }
 }
