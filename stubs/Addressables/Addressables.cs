@@ -69,7 +69,7 @@ namespace UnityEngine.AddressableAssets
             }
         }
 
-        public static bool ReleaseInstance(GameObject instance)
+        public static void ReleaseInstance(GameObject instance)
         {
             bool tracked = _live.Any(o => ReferenceEquals(o.Value, instance));
             Release(instance);
@@ -77,7 +77,6 @@ namespace UnityEngine.AddressableAssets
             {
                 Object.Destroy(instance);
             }
-            return tracked;
         }
 
         private static AsyncOperationHandle<TObject> Run<TObject>(Func<TObject> work)
