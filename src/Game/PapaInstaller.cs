@@ -20,7 +20,7 @@ namespace Code.Game
     public class PapaInstaller : MonoBehaviour, IInstaller
     {
         private Loading _ui2CamLoading;
-        private Container _thatRightContainer;
+        private Container _container;
         private Canvas _canvas;
 
         public void InstallBindings(ContainerBuilder containerBuilder)
@@ -90,18 +90,18 @@ namespace Code.Game
             _ui2CamLoading = new Loading(2,
                 () =>
                 {
-                    UnityEngine.Camera camera = _thatRightContainer.Resolve<CameraStateMachineContext>()
+                    UnityEngine.Camera camera = _container.Resolve<CameraStateMachineContext>()
                         .cameraLoadedData.Camera;
-                    _thatRightContainer.Resolve<IUIFactoryInitializer>()
+                    _container.Resolve<IUIFactoryInitializer>()
                         .SetCanvasCamera(camera);
                 });
         }
 
         private void Bootstrap(Container container)
         {
-            _thatRightContainer = container;
+            _container = container;
             
-        new Loading(0, () => EssentialLoadEnded(_thatRightContainer))
+        new Loading(0, () => EssentialLoadEnded(_container))
             .AttachProcess(container.Resolve<ICustomSceneManagerInitializer>().LoadConfigs)
             .AttachProcess(container.Resolve<IInputServiceInitializer>().LoadConfigs)
             .AttachProcess(InitializeCamera)
@@ -125,13 +125,13 @@ namespace Code.Game
 
         private async UniTask InitializeCamera()
         {
-            ICameraFactory cameraFactory = _thatRightContainer.Resolve<ICameraFactory>();
+            ICameraFactory cameraFactory = _container.Resolve<ICameraFactory>();
             
             CameraStateMachineContext.CameraLoadedData cameraLoadedData = await cameraFactory.CreateCameraStateMachine();
 
-            _thatRightContainer.Resolve<CameraStateMachineContext>().cameraLoadedData = cameraLoadedData;
+            _container.Resolve<CameraStateMachineContext>().cameraLoadedData = cameraLoadedData;
 
-            CameraStateMachine cameraStateMachine = _thatRightContainer.Resolve<CameraStateMachine>();
+            CameraStateMachine cameraStateMachine = _container.Resolve<CameraStateMachine>();
 
             await cameraStateMachine.SwitchState(CameraMode.None);
 
@@ -145,7 +145,7 @@ namespace Code.Game
 
         private async UniTask InitializeUIFactory()
         {
-            IUIFactoryInitializer uiFactoryInitializer = _thatRightContainer.Resolve<IUIFactoryInitializer>();
+            IUIFactoryInitializer uiFactoryInitializer = _container.Resolve<IUIFactoryInitializer>();
             
             await uiFactoryInitializer.LoadConfigs();
             
