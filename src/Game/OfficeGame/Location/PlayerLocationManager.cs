@@ -14,13 +14,13 @@ namespace Code.Game.OfficeGame.Location
     {
         private ISceneLoader _sceneLoader;
 
-        public PlayerLocationManager(ISceneLoader sceneLoader, KinematicCharacterMotor kinematicCharacterController)
+        public PlayerLocationManager(ISceneLoader sceneLoader, KinematicCharacterMotor kinematicCharacterMotor)
         {
             _sceneLoader = sceneLoader;
 
             PlayerLastPositionData lastPosition = new PlayerLastPositionData { Position = Vector3.zero, Rotation = Quaternion.identity, LocationID = LocationIDs.TestOffice};
             _sceneLoader.LoadSceneAsync((SceneId)lastPosition.LocationID, LoadSceneMode.Additive, false);
-            kinematicCharacterController.SetPositionAndRotation(lastPosition.Position, lastPosition.Rotation);
+            kinematicCharacterMotor.SetPositionAndRotation(lastPosition.Position, lastPosition.Rotation);
         }
     }
 }
