@@ -270,19 +270,19 @@ namespace Code.Infrastructure.Audio
 
         public AudioClip GetLODClip(AudioPartition groupPartition, int id, AudioLODLevel lodLevel)
         {
-            if (_audioFactory.ReferenceDictionary[groupPartition][id] is not AudioReferenceLODed)
+            if (_audioFactory.ReferenceDictionary[groupPartition][id] is not AudioReferenceLODed lodReference)
                 return GetSingleClip(groupPartition, id);
 
             switch (lodLevel)
             {
                 case AudioLODLevel.Interior:
-                    return ((AudioReferenceLODed)_audioFactory.ReferenceDictionary[groupPartition][id]).Interior;
+                    return lodReference.Interior;
                 case AudioLODLevel.Close:
-                    return ((AudioReferenceLODed)_audioFactory.ReferenceDictionary[groupPartition][id]).Close;
+                    return lodReference.Close;
                 case AudioLODLevel.Distant:
-                    return ((AudioReferenceLODed)_audioFactory.ReferenceDictionary[groupPartition][id]).Distant;
+                    return lodReference.Distant;
                 case AudioLODLevel.Far:
-                    return ((AudioReferenceLODed)_audioFactory.ReferenceDictionary[groupPartition][id]).Far;
+                    return lodReference.Far;
                 default:
                     return null;
             }
