@@ -63,7 +63,7 @@ namespace Code.Infrastructure.Generators
 
             context.AddCode($"{nameof(ConfigLocator)}.Generated.cs", content);
 
-            var content2 = $$"""
+            var referencesContent = $$"""
 
 #pragma warning disable CS0105 
     {{configUsings}}
@@ -79,7 +79,7 @@ namespace Code.Infrastructure.Generators
 
 """;
            
-            context.AddCode($"{nameof(ConfigReferences)}.Generated.cs", content2);
+            context.AddCode($"{nameof(ConfigReferences)}.Generated.cs", referencesContent);
         }
     }
 }
